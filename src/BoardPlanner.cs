@@ -265,10 +265,10 @@ public sealed class BoardPlanner : MonoBehaviour
 			yEnd = yStartIn;
 			return false;
 		}
-		// Pawns
-		if( sqStart.npp.type == PieceType.Pawn )
+		// Kings
+		if( sqStart.npp.type == PieceType.King )
 		{
-			// look for any pawns attached
+			// look for a treat on any square next to the king
 			for( int qx=xStartIn-1; qx <= xStartIn+1; qx++ )
 			{
 				for( int qy=yStartIn-1; qy <= yStartIn+1; qy++ )

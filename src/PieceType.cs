@@ -1,0 +1,10 @@
+/// <summary>
+/// The kinds of chess piece that Board.CreateNPP makes.
+/// </summary>
+public enum PieceType
+{
+	King,
+	Queen,
+	Bishop,
+	Rook
+}

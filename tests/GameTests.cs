@@ -1,0 +1,46 @@
+using System.IO;
+using Xunit;
+
+public class GameTests
+{
+	[Fact]
+	public void StartsAtIntroAndReachesTheFirstTutorialThroughTheMenu()
+	{
+		Host host = new Host();
+		StringWriter output = new StringWriter();
+		host.Do("wait 3.5", output);
+		host.Do("show", output);
+		Assert.Contains("btnStartGame: Start", output.ToString());
+		host.Do("click btnStartGame", output);
+		host.Do("show", output);
+		Assert.Contains("guiTitle: Tutorial 1", output.ToString());
+		Assert.Contains("Your mission is to get the pawns into their goal.", output.ToString());
+		Assert.Contains("pawnlauncher -1,4", output.ToString());
+	}
+
+	// Placing, dropping and turning arrows, as Arrow and Board handle the clicks.
+	[Fact]
+	public void ArrowsArePlacedTurnedPickedUpAndReturned()
+	{
+		Play play = new Play(2);
+		play.Do("press PickupStriped", "mouse 600 300", "press Select");
+		Assert.Equal("5", play.Text("guiNumArrowGreen"));
+		play.Do("press PickupStriped", "mouse 600 300", "press DropCurrent");
+		Assert.Equal("5", play.Text("guiNumArrowGreen"));
+		Assert.DoesNotContain("arrow", play.Show());
+
+		play.Arrow("PickupStriped", 5, 4, "SelectDown");
+		play.Do("press PickupStriped", "mouse 330 270", "press Select");
+		Assert.Contains("arrow green up dragging 5,4", play.Show());
+		play.Do("press DropCurrent");
+		Assert.Equal("4", play.Text("guiNumArrowGreen"));
+
+		// A click selects the arrow, a click on the selector's right arm turns it right
+		play.Do("press Select", "mouse 360 270", "press Select");
+		Assert.Contains("arrow green right placed 5,4", play.Show());
+		// A click in the selector's middle picks it up, and it can be put down elsewhere
+		play.Do("mouse 330 270", "press Select", "press Select", "mouse 150 150", "press Select", "press SelectLeft");
+		Assert.Contains("arrow green left placed 2,2", play.Show());
+		Assert.DoesNotContain("5,4", play.Show());
+	}
+}
