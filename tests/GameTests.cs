@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 public class GameTests
@@ -6,16 +5,14 @@ public class GameTests
 	[Fact]
 	public void StartsAtIntroAndReachesTheFirstTutorialThroughTheMenu()
 	{
-		Host host = new Host();
-		StringWriter output = new StringWriter();
-		host.Do("wait 3.5", output);
-		host.Do("show", output);
-		Assert.Contains("btnStartGame: Start", output.ToString());
-		host.Do("click btnStartGame", output);
-		host.Do("show", output);
-		Assert.Contains("guiTitle: Tutorial 1", output.ToString());
-		Assert.Contains("Your mission is to get the pawns into their goal.", output.ToString());
-		Assert.Contains("pawnlauncher -1,4", output.ToString());
+		Play play = new Play(1, false);
+		Assert.DoesNotContain("btnStartGame", play.Show());
+		play.Do("wait 3.5");
+		Assert.Equal("Start", play.Text("btnStartGame"));
+		play.Do("click btnStartGame");
+		Assert.Equal("Tutorial 1", play.Text("guiTitle"));
+		Assert.Contains("Your mission is to get the pawns into their goal.", play.Show());
+		Assert.Contains("pawnlauncher -1,4", play.Show());
 	}
 
 	// Placing, dropping and turning arrows, as Arrow and Board handle the clicks.

@@ -14,16 +14,20 @@ public class Play
 	readonly Host host;
 	readonly StringWriter errors = new StringWriter();
 
-	// Starts the example and goes from the menu into the level, past its tutorial dialog.
-	public Play(int level)
+	// Starts the example at the level and, unless told not to, goes from the menu into the level,
+	// past its tutorial dialog.
+	public Play(int level, bool fEnter = true)
 	{
 		Console.SetError(errors);
 		host = new Host();
 		typeof(Controller).GetField("levelCurrent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, level);
-		Do("wait 3.5", "click btnStartGame");
-		if (level < 100)
+		if (fEnter)
 		{
-			Do("click btnDlgTutorial");
+			Do("wait 3.5", "click btnStartGame");
+			if (level < 100)
+			{
+				Do("click btnDlgTutorial");
+			}
 		}
 	}
 
