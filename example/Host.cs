@@ -56,23 +56,24 @@ public class Host
 			PlayerLoop.RunFrame(FRAME_TIME);
 			break;
 		case "down":
-			Mouse(strArg, "OnMouseDown", output);
-			break;
 		case "up":
-			Mouse(strArg, "OnMouseUp", output);
-			break;
 		case "click":
-			if (Mouse(strArg, "OnMouseDown", output))
-			{
-				// The press may have left the scene, and the object with it.
-				Mouse(GameObject.Find(strArg) ? strArg : "", "OnMouseUp", null);
-			}
-			break;
 		case "hover":
-			Mouse(strArg, "OnMouseEnter", output);
-			break;
 		case "leave":
-			Mouse(strArg, "OnMouseExit", output);
+			GameObject gobj = GameObject.Find(strArg);
+			if (gobj == null)
+			{
+				output.WriteLine("no object " + strArg);
+				break;
+			}
+			if (aword[0] != "up")
+			{
+				Mouse(gobj, (aword[0] == "hover") ? "OnMouseEnter" : ((aword[0] == "leave") ? "OnMouseExit" : "OnMouseDown"));
+			}
+			if (aword[0] == "up" || aword[0] == "click")
+			{
+				Mouse(gobj, "OnMouseUp");
+			}
 			break;
 		case "wait":
 			int cFrame = (int)Math.Round(double.Parse(strArg, CultureInfo.InvariantCulture) / FRAME_TIME);
@@ -90,21 +91,14 @@ public class Host
 		}
 	}
 
-	// Sends a mouse event to the named object, then runs a frame.
-	bool Mouse(string name, string methodName, TextWriter output)
+	// Sends a mouse event to the object, unless an earlier one left the scene with it, then runs a frame.
+	static void Mouse(GameObject gobj, string methodName)
 	{
-		GameObject gobj = GameObject.Find(name);
-		if (gobj == null && output != null)
-		{
-			output.WriteLine("no object " + name);
-			return false;
-		}
-		if (gobj != null)
+		if (gobj)
 		{
 			gobj.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
 		}
 		PlayerLoop.RunFrame(FRAME_TIME);
-		return true;
 	}
 
 	void Show(TextWriter output)

@@ -99,8 +99,16 @@ namespace UnityEngine
 		// The host's side: the scenes of the build, in order.
 		public static void AddLevel(string name, Action build)
 		{
-			aLevelName.Add(name);
-			aLevelBuild.Add(build);
+			int index = aLevelName.IndexOf(name);
+			if (index < 0)
+			{
+				aLevelName.Add(name);
+				aLevelBuild.Add(build);
+			}
+			else
+			{
+				aLevelBuild[index] = build;
+			}
 		}
 		public static string loadedLevelName { get; private set; }
 
@@ -112,7 +120,7 @@ namespace UnityEngine
 		internal static void LoadPending()
 		{
 			if (levelPending == null) return;
-			int index = aLevelName.LastIndexOf(levelPending);
+			int index = aLevelName.IndexOf(levelPending);
 			levelPending = null;
 			if (index < 0)
 			{

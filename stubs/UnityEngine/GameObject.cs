@@ -13,7 +13,6 @@ namespace UnityEngine
 		static List<GameObject> aScene = new List<GameObject>();
 		static Dictionary<string, MethodInfo> mapMethod = new Dictionary<string, MethodInfo>();
 		internal List<Component> aComponent = new List<Component>();
-		bool fInScene = true;
 		public string tag = "Untagged";
 		public int layer = 0;
 		public bool active = true;
@@ -29,7 +28,6 @@ namespace UnityEngine
 		// Takes the object and its children out of the scene, as a prefab asset is kept.
 		public void MakePrefab()
 		{
-			fInScene = false;
 			aScene.Remove(this);
 			foreach (Transform child in transform.aChild) child.gameObject.MakePrefab();
 		}
