@@ -34,12 +34,12 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float tBest = distance;
+			float[] aOrigin = { ray.origin.x, ray.origin.y, ray.origin.z };
+			float[] aDir = { ray.direction.x, ray.direction.y, ray.direction.z };
 			foreach (BoxCollider box in ActiveColliders())
 			{
 				if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
 				float tEnter = 0, tExit = tBest;
-				float[] aOrigin = { ray.origin.x, ray.origin.y, ray.origin.z };
-				float[] aDir = { ray.direction.x, ray.direction.y, ray.direction.z };
 				float[] aMin = { box.min.x, box.min.y, box.min.z };
 				float[] aMax = { box.max.x, box.max.y, box.max.z };
 				for (int i = 0; i < 3 && tEnter <= tExit; i++)
@@ -68,6 +68,8 @@ namespace UnityEngine
 		internal static void SendTriggers()
 		{
 			List<BoxCollider> a = ActiveColliders();
+			Vector3[] aMin = a.ConvertAll(box => box.min).ToArray();
+			Vector3[] aMax = a.ConvertAll(box => box.max).ToArray();
 			HashSet<long> setNow = new HashSet<long>();
 			for (int i = 0; i < a.Count; i++)
 			{
@@ -75,9 +77,9 @@ namespace UnityEngine
 				{
 					BoxCollider boxA = a[i], boxB = a[j];
 					if (!(boxA.isTrigger || boxB.isTrigger) || boxA.gameObject == boxB.gameObject) continue;
-					if (boxA.min.x >= boxB.max.x || boxB.min.x >= boxA.max.x ||
-						boxA.min.y >= boxB.max.y || boxB.min.y >= boxA.max.y ||
-						boxA.min.z >= boxB.max.z || boxB.min.z >= boxA.max.z) continue;
+					if (aMin[i].x >= aMax[j].x || aMin[j].x >= aMax[i].x ||
+						aMin[i].y >= aMax[j].y || aMin[j].y >= aMax[i].y ||
+						aMin[i].z >= aMax[j].z || aMin[j].z >= aMax[i].z) continue;
 					long key = ((long)Math.Min(boxA.id, boxB.id) << 32) | (long)Math.Max(boxA.id, boxB.id);
 					setNow.Add(key);
 					if (setContact.Contains(key)) continue;
