@@ -92,8 +92,10 @@ public class Host
 	}
 
 	// Sends a mouse event to the object, unless an earlier one left the scene with it, then runs a frame.
+	// A scene loaded at the end of the last frame has started first.
 	static void Mouse(GameObject gobj, string methodName)
 	{
+		PlayerLoop.StartNew();
 		if (gobj)
 		{
 			gobj.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);

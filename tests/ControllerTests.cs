@@ -38,6 +38,9 @@ public class ControllerTests
 		Assert.DoesNotContain("pawn White 0,4", play.Show());
 		play.Do("click btnExit");
 		Assert.Equal("Start", play.Text("btnStartGame"));
+		// Start straight after Exit: the menu's scripts have started before the click
+		play.Do("click btnStartGame");
+		Assert.Equal("Tutorial 1", play.Text("guiTitle"));
 	}
 
 	// Tutorial 3: "If you add or remove arrows while the game is paused, you must rewind".

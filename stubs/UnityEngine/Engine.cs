@@ -143,7 +143,23 @@ namespace UnityEngine
 			Object.DestroyPending();
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			// Newest objects first, so a click that an arrow handles is seen as handled by the board.
+			List<MonoBehaviour> a = StartNew();
+			foreach (MonoBehaviour mb in a) Call(mb, "Update");
+			foreach (MonoBehaviour mb in a)
+			{
+				if (mb) mb.StepCoroutines();
+			}
+			foreach (MonoBehaviour mb in a) Call(mb, "LateUpdate");
+			Physics.SendTriggers();
+			Object.DestroyPending();
+			Application.LoadPending();
+			Input.Release();
+		}
+		// Starts the behaviours that have not started, as the engine does before a frame's input events
+		// and updates, and returns the scene's behaviours, newest first, so a click that an arrow handles
+		// is seen as handled by the board.
+		public static List<MonoBehaviour> StartNew()
+		{
 			List<MonoBehaviour> a = new List<MonoBehaviour>();
 			List<GameObject> aGobj = GameObject.ActiveInScene();
 			aGobj.Reverse();
@@ -162,16 +178,7 @@ namespace UnityEngine
 					Call(mb, "Start");
 				}
 			}
-			foreach (MonoBehaviour mb in a) Call(mb, "Update");
-			foreach (MonoBehaviour mb in a)
-			{
-				if (mb) mb.StepCoroutines();
-			}
-			foreach (MonoBehaviour mb in a) Call(mb, "LateUpdate");
-			Physics.SendTriggers();
-			Object.DestroyPending();
-			Application.LoadPending();
-			Input.Release();
+			return a;
 		}
 		static void Call(MonoBehaviour mb, string methodName)
 		{
