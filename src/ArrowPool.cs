@@ -91,7 +91,7 @@ public class ArrowPool : MonoBehaviour {
 			cArrow--;
 			Globals.board.UnselectArrow();
 			Globals.board.UpdateArrowCounts();
-			Globals.board.StartDragging();
+			Globals.board.StartDragging(arrow);
 		}
 	}
 }

@@ -75,8 +75,10 @@ public sealed class Board : MonoBehaviour
 	//--------------------------------------------------------------------
 	// Logic Functions
 	//--------------------------------------------------------------------
-	public void StartDragging()
+	public void StartDragging(Arrow arrowIn)
 	{
+		// The arrow in hand stays selected, whether it was lifted from the board or taken from a pool.
+		arrowSelected = arrowIn;
 		state = GameState.dragging;
 	}
 	
@@ -532,7 +534,7 @@ public sealed class Board : MonoBehaviour
 		// The square is freed at pickup, so another arrow can be dropped here while this one is in
 		// hand.
 		aarrowPlaced[x, y] = null;
-		StartDragging();
+		StartDragging(arrowIn);
 		
 		// In case they paused then tried to pick up an arrow to rearrange the board, let's help them out
 		// by rewinding it automatically, then waiting for them to hit play

@@ -40,4 +40,17 @@ public class GameTests
 		Assert.Contains("arrow green left placed 2,2", play.Show());
 		Assert.DoesNotContain("5,4", play.Show());
 	}
+
+	// Play with an arrow from a pool in hand drops it back into its pool
+	[Fact]
+	public void PlayWithAnArrowFromAPoolInHandReturnsItAndStarts()
+	{
+		Play play = new Play(2);
+		play.Do("click guiArrowGreen", "mouse 330 270");
+		Assert.Equal("4", play.Text("guiNumArrowGreen"));
+		play.Do("click btnPlay", "wait 1");
+		Assert.Equal("5", play.Text("guiNumArrowGreen"));
+		Assert.DoesNotContain("arrow", play.Show());
+		Assert.Contains("pawn White 0,4", play.Show());
+	}
 }
