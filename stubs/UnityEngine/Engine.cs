@@ -161,15 +161,8 @@ namespace UnityEngine
 		public static List<MonoBehaviour> StartNew()
 		{
 			List<MonoBehaviour> a = new List<MonoBehaviour>();
-			List<GameObject> aGobj = GameObject.ActiveInScene();
-			aGobj.Reverse();
-			foreach (GameObject gobj in aGobj)
-			{
-				foreach (Component comp in gobj.aComponent)
-				{
-					if (comp is MonoBehaviour) a.Add((MonoBehaviour)comp);
-				}
-			}
+			foreach (Object obj in Object.FindObjectsOfType(typeof(MonoBehaviour))) a.Add((MonoBehaviour)obj);
+			a.Reverse();
 			foreach (MonoBehaviour mb in a)
 			{
 				if (!mb.fStarted && mb)
