@@ -491,7 +491,7 @@ public sealed class Board : MonoBehaviour
 			if (IsDragging()) // IMPORTANT NOTE: ARROW HAS TO BE DELETED IF IT IS BEING DRAGGED!!!
 			{
 				ReturnArrowToPool(arrowSelected.type);
-				Destroy(arrowSelected);
+				Destroy(arrowSelected.gameObject);
 			}
 			else
 			{
@@ -552,7 +552,7 @@ public sealed class Board : MonoBehaviour
 			{
 				// They dropped on an illegal space (off the board)
 				ReturnArrowToPool(arrowSelected.type);
-				Destroy(arrowSelected);
+				Destroy(arrowSelected.gameObject);
 			}
 			else if (arrowSelected != null)
 			{

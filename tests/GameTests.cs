@@ -52,5 +52,6 @@ public class GameTests
 		Assert.Equal("5", play.Text("guiNumArrowGreen"));
 		Assert.DoesNotContain("arrow", play.Show());
 		Assert.Contains("pawn White 0,4", play.Show());
+		Assert.Null(UnityEngine.GameObject.Find("arrowGreen(Clone)"));
 	}
 }
