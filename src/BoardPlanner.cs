@@ -208,6 +208,14 @@ public sealed class BoardPlanner : MonoBehaviour
 			fAdd = true;
 			pmm = new PlannedMove(ainfo[x,y].npp, -1, x, y, x, y);
 		}
+		else
+		{
+			// the target dies before it arrives, so its own victim lives
+			foreach( PlannedMove pmVictim in aNPP )
+			{
+				if( pmVictim.nppKiller == nppTarget ) pmVictim.fDieAtDest = false;
+			}
+		}
 		pmm.timeReachDest = timeDie;
 		pmm.fDieAtDest = true;
 		pmm.xEnd = x;

@@ -40,6 +40,13 @@ public class ChessTests
 		Assert.Contains("Black King 4,3", play.Show());
 		Assert.DoesNotContain("Rook", play.Show());
 		Assert.Equal("6", play.Text("guiNumSafe"));
+
+		// Puzzle 15: the white rook that sets off from 2,0 for the black rook at 2,6 is taken at 2,1
+		// on its way, so the black rook at 2,6 lives.
+		play = new Play(114);
+		play.Do("click btnPlay", "down btnFF", "wait 3.5");
+		Assert.Contains("Black Rook 2,1", play.Show());
+		Assert.Contains("Black Rook 2,6", play.Show());
 	}
 
 	// Puzzle 7: black pawns pass the black rook, which captures the white rook on its way to them.
