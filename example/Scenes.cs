@@ -61,7 +61,7 @@ public class Scenes
 	//--------------------------------------------------------------------
 	void BuildIntro()
 	{
-		Make("intro", typeof(ClickToContinue));
+		((ClickToContinue)Make("intro", typeof(ClickToContinue)).GetComponent(typeof(ClickToContinue))).strLvl = "MainMenu";
 	}
 
 	void BuildMainMenu()

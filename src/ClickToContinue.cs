@@ -18,7 +18,7 @@ public class ClickToContinue : MonoBehaviour {
 			// Needs 0.1 s since Start, so input held from the scene before does not skip the
 			// screen at once.
 			if (Time.time - timeStarted > 0.1f) { 
-				Application.LoadLevel ("MainMenu");
+				Application.LoadLevel (strLvl);
 			}
 		}	
 	}

@@ -13,6 +13,12 @@ public class GameTests
 		Assert.Equal("Tutorial 1", play.Text("guiTitle"));
 		Assert.Contains("Your mission is to get the pawns into their goal.", play.Show());
 		Assert.Contains("pawnlauncher -1,4", play.Show());
+
+		// The intro goes on to the level that its scene names.
+		play = new Play(1, false);
+		((ClickToContinue)UnityEngine.Object.FindObjectOfType(typeof(ClickToContinue))).strLvl = "Game";
+		play.Do("wait 3.5");
+		Assert.Equal("Tutorial 1", play.Text("guiTitle"));
 	}
 
 	// Placing, dropping and turning arrows, as Arrow and Board handle the clicks.
