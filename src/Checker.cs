@@ -72,6 +72,7 @@ public class Checker : MonoBehaviour
 		apos[1] = Globals.board.PosFromXY(x2,y2);
 		iposCurrent = 0;
 		iposNext = 1;
+		currentSlice = Globals.controller.GetTimeSlice();
 	}
 
 	void OnTriggerEnter(Collider other) 
