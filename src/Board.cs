@@ -254,10 +254,10 @@ public sealed class Board : MonoBehaviour
 	//--------------------------------------------------------------------
 	private void CreatePawnLauncher(int x, int y, Vector3 direction, int cPawnIn, PieceColor colorIn, PieceColor colorIn2)
 	{
-		GameObject gobjCheckerTmp;
-		gobjCheckerTmp = (GameObject)Instantiate(prefabPawnLauncher);
+		GameObject gobjLauncherTmp;
+		gobjLauncherTmp = (GameObject)Instantiate(prefabPawnLauncher);
 
-		PawnLauncher pawnLauncherNew = (PawnLauncher)gobjCheckerTmp.GetComponent(typeof(PawnLauncher));
+		PawnLauncher pawnLauncherNew = (PawnLauncher)gobjLauncherTmp.GetComponent(typeof(PawnLauncher));
 
 		pawnLauncherNew.PlaceOnBoard(x, y, direction, cPawnIn, colorIn, colorIn2);
 		
@@ -268,10 +268,10 @@ public sealed class Board : MonoBehaviour
 
 	private void CreateKey(int x, int y)
 	{
-		GameObject gobjCheckerTmp;
-		gobjCheckerTmp = (GameObject)Instantiate(prefabKey);
+		GameObject gobjKeyTmp;
+		gobjKeyTmp = (GameObject)Instantiate(prefabKey);
 
-		Key keyNew = (Key)gobjCheckerTmp.GetComponent(typeof(Key));
+		Key keyNew = (Key)gobjKeyTmp.GetComponent(typeof(Key));
 
 		keyNew.PlaceOnBoard(x, y);
 		cKey++;
@@ -299,23 +299,23 @@ public sealed class Board : MonoBehaviour
 
 	private void CreateNPP(PieceType kind, PieceColor color, int x, int y)
 	{
-		GameObject gobjCheckerTmp = null;
+		GameObject gobjNPPTmp = null;
 
 		if (color == PieceColor.White)
 		{
 			switch (kind)
 			{
 			case PieceType.King:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabKingWhite);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabKingWhite);
 		       	break;
 			case PieceType.Queen:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabQueenWhite);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabQueenWhite);
 		       	break;
 			case PieceType.Bishop:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabBishopWhite);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabBishopWhite);
 		       	break;
 			case PieceType.Rook:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabRookWhite);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabRookWhite);
 		       	break;
 		    }
 		}
@@ -324,29 +324,29 @@ public sealed class Board : MonoBehaviour
 			switch (kind)
 			{
 			case PieceType.King:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabKingBlack);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabKingBlack);
 		       	break;
 			case PieceType.Queen:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabQueenBlack);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabQueenBlack);
 		       	break;
 			case PieceType.Bishop:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabBishopBlack);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabBishopBlack);
 		       	break;
 			case PieceType.Rook:
-		       	gobjCheckerTmp = (GameObject)Instantiate(prefabRookBlack);
+		       	gobjNPPTmp = (GameObject)Instantiate(prefabRookBlack);
 		       	break;
 		    }
 		}
 		
 		// Only the four listed piece types have prefabs. Any other kind is logged and nothing is
 		// created.
-		if (gobjCheckerTmp == null)
+		if (gobjNPPTmp == null)
 		{
 			Debug.Log("CreateNPP: Unhandled piece type requested");
 		}
 		else
 		{
-			NPP nppNew = (NPP)gobjCheckerTmp.GetComponent(typeof(NPP));
+			NPP nppNew = (NPP)gobjNPPTmp.GetComponent(typeof(NPP));
 	
 		   	nppNew.PlaceOnBoard(kind, color, x, y);
 		}	 
