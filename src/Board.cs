@@ -1199,9 +1199,8 @@ public sealed class Board : MonoBehaviour
 			if (fFirstTime)
 			{
 				CreateArrowPool(Arrow.ArrowType.green, 0);
-				// MAX_LEVEL is used here as an arrow count, giving 15 black and 15 white arrows.
-				CreateArrowPool(Arrow.ArrowType.black, MAX_LEVEL);
-				CreateArrowPool(Arrow.ArrowType.white, MAX_LEVEL);
+				CreateArrowPool(Arrow.ArrowType.black, 15);
+				CreateArrowPool(Arrow.ArrowType.white, 15);
 				UpdateArrowCounts();
 			}
 	       	break;
