@@ -140,7 +140,7 @@ public class Host
 			if (str != null)
 			{
 				Vector3 pos = ((MonoBehaviour)obj).transform.position;
-				output.WriteLine(str + " " + (int)Mathf.Floor(pos.x / 6.0f) + "," + (int)Mathf.Floor(pos.z / 6.0f));
+				output.WriteLine(str + " " + (int)Mathf.Floor(pos.x / Globals.board.UNITS_PER_SQUARE) + "," + (int)Mathf.Floor(pos.z / Globals.board.UNITS_PER_SQUARE));
 			}
 		}
 	}

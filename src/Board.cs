@@ -172,7 +172,7 @@ public sealed class Board : MonoBehaviour
 		// Squares are 6 units wide and pieces sit at a square's centre, half a square in. For
 		// example, x = 2 and y = 0 give (15, 0, 3). Launcher and goal coordinates of -1 or 8 land
 		// one square outside the board in the same way.
-		Vector3 vecOut = new Vector3( 3.0f + 6.0f * x, 0.0f, 3.0f + 6.0f * y);
+		Vector3 vecOut = new Vector3( 3.0f + UNITS_PER_SQUARE * x, 0.0f, 3.0f + UNITS_PER_SQUARE * y);
 		return vecOut;
 	}
 
@@ -204,8 +204,8 @@ public sealed class Board : MonoBehaviour
 	{
 		// Floor, not a truncating cast, so positions just left of or below the origin map to -1
 		// and count as off the board. For example, x = -0.5 gives -1, while x = 15 gives square 2.
-		x = (int)Mathf.Floor(posToTest.x / 6.0f);
-		y = (int)Mathf.Floor(posToTest.z / 6.0f);
+		x = (int)Mathf.Floor(posToTest.x / UNITS_PER_SQUARE);
+		y = (int)Mathf.Floor(posToTest.z / UNITS_PER_SQUARE);
 
 		return (!IsOffTheBoard(x, y));
 	}
