@@ -178,10 +178,9 @@ public class Arrow : MonoBehaviour {
 				}
 				else if ( Mathf.Abs(relativeX) < sizeMiddleSpace && Mathf.Abs(relativeY) < sizeMiddleSpace) {
 					fActOnEvent = false;	// unhandled!  don't play a noize
-					Arrow arrow = (Arrow)GetComponent(typeof(Arrow));
 					int outx, outy;
 					Globals.board.XYFromPosition(transform.position, out outx, out outy);
-					Globals.board.PickupArrow(arrow, outx, outy);
+					Globals.board.PickupArrow(this, outx, outy);
 				} else {
 					fHandledClick = false;
 					fActOnEvent = false;
