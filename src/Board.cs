@@ -385,10 +385,10 @@ public sealed class Board : MonoBehaviour
 	public void ReturnArrowToPool(Arrow.ArrowType type)
 	{
 		int i = ArrowTypeToIndex(type);
-		ArrowPool newPool = (ArrowPool) aArrowPool[i].GetComponent(typeof(ArrowPool));
+		ArrowPool pool = (ArrowPool) aArrowPool[i].GetComponent(typeof(ArrowPool));
 		// The arrow goes back into the count, the GUI numbers are refreshed, and dragging ends.
 		// Callers rely on all three happening.
-		newPool.cArrow++;
+		pool.cArrow++;
 		UpdateArrowCounts();
 		// Ending a drag leaves the board paused, not playing.
 		StopDragging();
@@ -435,16 +435,16 @@ public sealed class Board : MonoBehaviour
 
 	public void UpdatePawnCounts()
 	{
-		GameObject gobjGuiTitle;
+		GameObject gobjGuiCount;
 		GUIText guitext;
 		
 		// Scene objects named guiNumLost and guiNumSafe must exist, or this fails.
-		gobjGuiTitle = GameObject.Find("guiNumLost");
-		guitext = (GUIText) gobjGuiTitle.GetComponent( typeof(GUIText));
+		gobjGuiCount = GameObject.Find("guiNumLost");
+		guitext = (GUIText) gobjGuiCount.GetComponent( typeof(GUIText));
 		guitext.text = string.Format("{0}", cPawnLost);
 
-		gobjGuiTitle = GameObject.Find("guiNumSafe");
-		guitext = (GUIText) gobjGuiTitle.GetComponent( typeof(GUIText));
+		gobjGuiCount = GameObject.Find("guiNumSafe");
+		guitext = (GUIText) gobjGuiCount.GetComponent( typeof(GUIText));
 		guitext.text = string.Format("{0}", cPawnSaved);
 	}
 
