@@ -139,8 +139,10 @@ public class Host
 			}
 			if (str != null)
 			{
-				Vector3 pos = ((MonoBehaviour)obj).transform.position;
-				output.WriteLine(str + " " + (int)Mathf.Floor(pos.x / Globals.board.UNITS_PER_SQUARE) + "," + (int)Mathf.Floor(pos.z / Globals.board.UNITS_PER_SQUARE));
+				// Squares off the board, such as a launcher's -1, are printed too.
+				int x, y;
+				Globals.board.XYFromPosition(((MonoBehaviour)obj).transform.position, out x, out y);
+				output.WriteLine(str + " " + x + "," + y);
 			}
 		}
 	}
